@@ -1,0 +1,7 @@
+namespace AMAnalytics
+{
+	/// <summary>
+	/// Parameterless callback signature for this namespace.
+	/// </summary>
+	public delegate void EmptyEventHandler();
+}
