@@ -20,6 +20,13 @@ public class ButtonPause : MonoBehaviour
 		mUIButton = GetComponent<UIButton>();		
 	}
 
+	void OnDestroy()
+	{
+		// A later game scene's button subscribes anew; this one must not pause it a second time.
+		AMEvents.Ad.Banner.Click -= ToPauseBanner;
+		AMEvents.Ad.Interstitial.Impression -= ToPauseBanner;
+	}
+
 	void OnClick()
     {
         ToPause();

@@ -53,9 +53,10 @@ public class SetTimeout : MonoBehaviour {
     }
 
     /// <summary>
-    /// The queue is rebuilt each frame from copies with the time reduced. Due commands run before
-    /// the swap, so any command they queue with Set is dropped when the queue is replaced. A
-    /// command runs on the first frame after its time reaches 0 or below.
+    /// The queue is rebuilt each frame with each waiting command's time reduced once by the
+    /// frame's time. The loop reads queue.Count each pass, so a command that a due command queues
+    /// with Set is carried over. A command runs on the first frame after its time reaches 0 or
+    /// below.
     /// </summary>
     void Update() {
         List<CommandTime> buffer = new List<CommandTime>();
@@ -63,7 +64,7 @@ public class SetTimeout : MonoBehaviour {
             CommandTime og = queue[i];
             if(og.time > 0) {
                 og.SetTime(og.time - Time.deltaTime);
-                buffer.Add(new CommandTime(og.command, og.time - Time.deltaTime));
+                buffer.Add(og);
             } else {
                 RunCommand(og.command);
             }

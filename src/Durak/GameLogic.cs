@@ -303,6 +303,7 @@ namespace Durak
 
         public static void clkTakeCard()
         {
+            Beret(myHand);
         }
 
         /// <summary>
