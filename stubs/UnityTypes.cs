@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -83,6 +84,8 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
         static string FilePath
         {
             get
@@ -102,7 +105,7 @@ namespace UnityEngine
         {
             string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(prefs));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(prefs, options));
         }
 
         static void Set(string key, string value)
