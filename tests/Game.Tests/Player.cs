@@ -30,6 +30,9 @@ static class Player
         output = new StringWriter();
         Console.SetOut(output);
         UnityEngine.Random.InitState(22);
+        // The game's statics start a new process cleared.
+        GameLogic.flag_withoutScoringAPoin = false;
+        GameLogic.touchOn = false;
         Engine.Restart(0);
     }
 
