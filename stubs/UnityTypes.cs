@@ -95,10 +95,20 @@ namespace UnityEngine
             }
         }
 
+        static string loadedPath;
+        static Dictionary<string, string> loaded;
+
+        /// <summary>The file is read once; every set writes it through.</summary>
         static Dictionary<string, string> Read()
         {
-            if (!File.Exists(FilePath)) return new Dictionary<string, string>();
-            return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath));
+            if (loadedPath != FilePath)
+            {
+                loadedPath = FilePath;
+                loaded = File.Exists(loadedPath)
+                    ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(loadedPath))
+                    : new Dictionary<string, string>();
+            }
+            return loaded;
         }
 
         static void Write(Dictionary<string, string> prefs)
@@ -148,7 +158,11 @@ namespace UnityEngine
             Dictionary<string, string> prefs = Read();
             if (prefs.Remove(key)) Write(prefs);
         }
-        public static void DeleteAll() { Write(new Dictionary<string, string>()); }
+        public static void DeleteAll()
+        {
+            Read().Clear();
+            Write(loaded);
+        }
     }
 
     /// <summary>Reads Resources/&lt;path&gt;.* beside the program; null when there is no such file.</summary>
