@@ -211,7 +211,7 @@ public static class Host
         Obj("newxtSceneScript", null, 0, 0).AddComponent<newxtSceneScript>();
     }
 
-    static Hand NewHand<T>(string name, float x, float y, bool face) where T : Hand, new()
+    static T NewHand<T>(string name, float x, float y, bool face) where T : Hand, new()
     {
         T hand = Obj(name, null, x, y).AddComponent<T>();
         hand.Cards = new List<TheCard>();
@@ -243,10 +243,10 @@ public static class Host
         init.prefabCard = card;
         init.myHand = NewHand<Hand>("myHand", -4.5f, -4.3f, true);
         init.compHand = NewHand<Hand>("compHand", -4.5f, 2.7f, false);
-        init.koloda = (Koloda)NewHand<Koloda>("koloda", 7.6f, 0.2f, false);
+        init.koloda = NewHand<Koloda>("koloda", 7.6f, 0.2f, false);
         init.koloda.sdvig = new Vector3(0.01f, 0.01f, -0.01f);
         init.koloda.sdvig_down_card = new Vector3(-0.6f, 0, 0.1f);
-        init.sbros = (Sbros)NewHand<Sbros>("sbros", 7.6f, 3.5f, false);
+        init.sbros = NewHand<Sbros>("sbros", 7.6f, 3.5f, false);
         init.sbros.sdvig = new Vector3(0.01f, 0.01f, -0.01f);
         for (int i = 0; i < 6; i++)
         {
