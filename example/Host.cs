@@ -132,6 +132,10 @@ public static class Host
         if (button != null && !button.isEnabled) s += " disabled";
         UISlider slider = o.GetComponent<UISlider>();
         if (slider != null) s += " value " + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+        Camera camera = o.GetComponent<Camera>();
+        if (camera != null) s += " size " + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
+        Vector3 scale = t.localScale;
+        if (scale.x != 1 || scale.y != 1 || scale.z != 1) s += " scale " + scale;
         if (t.eulerAngles.z != 0) s += " rotation " + t.eulerAngles;
         Console.WriteLine(s);
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");

@@ -343,6 +343,7 @@ namespace Durak
             if (altcards.Count == 0)
             {
                 touchOn = false;
+                ButtonTake.Hide();
                 SetTimeout.Set("Beret myhand", 3.5f);
             }
             else
@@ -406,6 +407,7 @@ namespace Durak
                 }
                 else
                 {
+                    ButtonSkip.Hide();
                     SetTimeout.Set("Sbrasivaem", 2.9f);
                 }
             }

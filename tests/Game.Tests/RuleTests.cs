@@ -92,6 +92,24 @@ public class RuleTests
         Assert.Equal("k9 b2 b6", Player.Names(GameLogic.compHand));
     }
 
+    [Fact]
+    public void RoundThatClosesByItselfHidesItsButtonAndPassesTheTurnOnce()
+    {
+        Player.Continue("k6 p9 b13", "k9 p10 b2", "ch14 p2 p3", 1);
+        Player.Do("drag card-k-6 pole1", "drag card-p-9 pole2");
+        Assert.Equal("pole1:k6/k9 pole2:p9/p10", Player.Table());
+        Assert.False(Player.Shown("ButtonSkip"));
+        Player.Do("wait 3");
+        Assert.Equal(-1, GameLogic.walk);
+
+        Player.Continue("k10 b13", "p8 b2", "ch14 p2 p3", -1, "pole1:k8");
+        Player.Do("drag card-k-10 pole1", "wait 3");
+        Assert.Equal("pole1:k8/k10 pole6:p8", Player.Table());
+        Assert.False(Player.Shown("ButtonTake"));
+        Player.Do("wait 0.6");
+        Assert.Equal("b13 k8 k10 p8", Player.Names(GameLogic.myHand));
+    }
+
     [Theory]
     [InlineData("k6 p7", "k9", "game_over")]
     [InlineData("k6", "k9", "dead_heat")]
