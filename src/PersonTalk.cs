@@ -13,6 +13,8 @@ public class PersonTalk : MonoBehaviour
     public Animator mouthAnimator;
     public float sayStart;
     public float sayStop;
+    // Lines still sounding; the mouth closes when the last of them stops.
+    int saying;
 	
 	public AudioClip snd_rus1_1;
 	public AudioClip snd_rus2_1;
@@ -99,8 +101,9 @@ public class PersonTalk : MonoBehaviour
     /// </summary>
     IEnumerator saying_stop(float sec)
     {
+        saying++;
         yield return new WaitForSeconds(sec);
-        mouthAnimator.SetBool(keyAnimator_Saying, false);
+        if (--saying == 0) mouthAnimator.SetBool(keyAnimator_Saying, false);
 
 	}
 
@@ -230,8 +233,8 @@ public class PersonTalk : MonoBehaviour
 
 
     /// <summary>
-    /// PlayOneShot overlaps with a line still playing, and an earlier stop coroutine can close the
-    /// mouth while a newer line is still sounding.
+    /// PlayOneShot overlaps with a line still playing, and the mouth stays open until the last
+    /// overlapping line's stop time.
     /// </summary>
     public void Say_rus1_1()
     {

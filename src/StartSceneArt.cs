@@ -10,7 +10,7 @@ public class StartSceneArt  : MonoBehaviour
 	{
 		if(background!=null && background.sprite!=null)
 		{
-			// orthographicSize is half the visible height. For art narrower than the screen, size
+			// orthographicSize is half the visible height. For art wider than the screen, size
 			// = half_w1 / aspect2, so the visible width equals the sprite width: w1 10 and aspect2
 			// 0.5625 give 8.89. Otherwise the visible height equals the sprite height.
 			float h1 = background.sprite.bounds.size.y;
@@ -32,7 +32,7 @@ public class StartSceneArt  : MonoBehaviour
 				float aspect2 = w2 / h2;
 				
 				float scale;
-				if(aspect1<aspect2)
+				if(aspect1>aspect2)
 				{
 					float w3 = (half_w1) / aspect2;
 					scale = w3;

@@ -112,7 +112,7 @@ public class Words : MonoBehaviour
 			setting = "Configurações";
 			game_over = "Game Over";
 			game_name = "Durak jogo \nengraçado";
-			play = "GIOCO";
+			play = "JOGAR";
 			dead_heat = "Empate!";
 			take = "tomar";
 			skip = "pular";
@@ -182,8 +182,8 @@ public class Words : MonoBehaviour
 			menu = "メニュー";
 			you_win = "あなたは勝つ！";
 			once_more ="リプレイ";
-			new_game = "続ける";
-			continue_ = "設定";
+			new_game = "新しいゲーム";
+			continue_ = "続ける";
 			break;
 		case "RU":
 			setting = "Настройки";

@@ -495,8 +495,8 @@ namespace Durak
                             cardForBeat = vozmozhnie[i];
                         }
 
-                        // Any lower card replaces the candidate, even a trump over a non-trump.
-                        if (dcard.number < fcard.number)
+                        // A lower card replaces the candidate, but a trump never replaces a non-trump.
+                        if (dcard.number < fcard.number && (dcard.suit != TheCard.Trump || fcard.suit == TheCard.Trump))
                         {
                             cardForBeat = vozmozhnie[i];
                         }
@@ -559,9 +559,9 @@ namespace Durak
                             cardForBeat = vozmozhnie[i];
                         }
 
-                        // As in attack, a lower number always wins, so a low trump can beat out a
-                        // high non-trump.
-                        if (cutthis.number < scard.number)
+                        // As in attack, a lower card replaces the candidate, but a trump never
+                        // replaces a non-trump.
+                        if (cutthis.number < scard.number && (cutthis.suit != TheCard.Trump || scard.suit == TheCard.Trump))
                         {
                             cardForBeat = vozmozhnie[i];
                         }

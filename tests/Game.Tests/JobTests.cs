@@ -10,7 +10,7 @@ public class JobTests
     public void StartUpChoosesTheDeviceLanguageAndOpensTheMenuAfterOneSecond()
     {
         Player.NewRun("ru_RU.UTF-8");
-        Assert.Equal(5.12f / (1280f / 720f), Camera.main.orthographicSize, 3);
+        Assert.Equal(3.84f, Camera.main.orthographicSize, 3);
         Player.Do("wait 0.9");
         Assert.Equal("Start", Engine.sceneName);
         Assert.True(Words.IsLocalRU());
@@ -191,6 +191,8 @@ public class JobTests
     [Fact]
     public void CameraAndBackgroundFitTheScreen()
     {
+        Player.NewRun(width: 720, height: 1280);
+        Assert.Equal(5.12f / (720f / 1280f), Camera.main.orthographicSize, 3);
         Player.NewRun(width: 1024, height: 768);
         Assert.Equal(3.84f, Camera.main.orthographicSize, 3);
         Player.Do("wait 1.1", "scene Game");
