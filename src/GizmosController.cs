@@ -12,7 +12,7 @@ public class GizmosController : MonoBehaviour
 	private Vector3 screenPoint;
 	private Vector3 offset;
 
-	UnityEngine.Vector3 startPosition = new UnityEngine.Vector3();
+	Vector3 startPosition = new Vector3();
 
     TheCard mTheCard;
 

@@ -35,7 +35,7 @@ public class MusicFonMy : MonoBehaviour {
 
     public static float Volume {
         get {
-            return (one.GetComponent<AudioSource>()).volume;
+            return one.GetComponent<AudioSource>().volume;
         }
 
         // Clamped to 0..1 and saved on every set.

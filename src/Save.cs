@@ -39,13 +39,13 @@ public class Save : MonoBehaviour{
             Pole p = gom.GetComponent<Pole>();
             pol += gom.name + '*';
             if(p.HasBelow) {
-                TheCard cb = p.belowCard.GetComponent<TheCard>();
+                TheCard cb = p.belowCard;
                 pol += cb.spriteFile + "+" + cb.suit + "+" + cb.number + "+" + cb.isFace + "-";
             } else {
                 pol += '-';
             }
             if(p.HasAbove) {
-                TheCard cb = p.aboveCard.GetComponent<TheCard>();
+                TheCard cb = p.aboveCard;
                 pol += cb.spriteFile + "+" + cb.suit + "+" + cb.number + "+" + cb.isFace + "-";
             } else {
                 pol += '-';

@@ -16,8 +16,8 @@ public class StartSceneArt  : MonoBehaviour
 			float h1 = background.sprite.bounds.size.y;
 			float w1 = background.sprite.bounds.size.x;
 			
-			float w2 = (float)Screen.width;
-			float h2 = (float)Screen.height;
+			float w2 = Screen.width;
+			float h2 = Screen.height;
 			
 			
 			// половина высоты основной картинки заставки. ТО что остается при масштабировании картинки в игрушке.

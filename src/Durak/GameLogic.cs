@@ -72,7 +72,6 @@ namespace Durak
         {
             int myhand_count = myHand.Count;
             int comphand_count = compHand.Count;
-            int koloda_count = koloda.Count;
 
             float counter = walk;
             // Keeps beat opposite to walk.
@@ -139,7 +138,6 @@ namespace Durak
         {
             int myhand_count = myHand.Count;
             int comphand_count = compHand.Count;
-            int koloda_count = koloda.Count;
 
             bool go_on = true;
 
@@ -487,8 +485,8 @@ namespace Durak
 
                     for (int i = 1; i < vozmozhnie.Count; i++)
                     {
-                        TheCard dcard = ((TheCard)vozmozhnie[i]).GetComponent<TheCard>();
-                        TheCard fcard = ((TheCard)cardForBeat).GetComponent<TheCard>();
+                        TheCard dcard = vozmozhnie[i];
+                        TheCard fcard = cardForBeat;
 
                         if (dcard.suit != TheCard.Trump && fcard.suit == TheCard.Trump)
                         {
