@@ -25,7 +25,7 @@ public class ButtonSkip : MonoBehaviour
     void OnClick()
     {
         // The computer takes if it gave up, else the table is discarded.
-        if (GameLogic.flag_withoutScoringAPoin)
+        if (GameLogic.flag_withoutScoringAPoint)
         {
             GameLogic.Beret(GameLogic.compHand);
         }

@@ -118,7 +118,7 @@ public class GizmosController : MonoBehaviour
                     {
                         GameLogic.myHand.Detach(mTheCard);
                         pole.AddCard(mTheCard, 0.2f);
-                        if (!GameLogic.flag_withoutScoringAPoin)
+                        if (!GameLogic.flag_withoutScoringAPoint)
                         {
                             GameLogic.CompBeating(pole);
                             Person.single.HideMessage();

@@ -11,7 +11,7 @@ public class StartParser : MonoBehaviour
 	public GameObject loading_gameObject;
 	public UILabel label;
 	
-	bool customoCodeIsInitialized = false;
+	bool customCodeIsInitialized = false;
 	bool parsingIsFinished = false;
 
 	/// <summary>
@@ -49,7 +49,7 @@ public class StartParser : MonoBehaviour
 		label.text = string.Empty;
 	}
 
-	IEnumerator NExtSceneMenu()
+	IEnumerator NextSceneMenu()
 	{
 		yield return new WaitForSeconds(1.0f);
 		Application.LoadLevel("Menu");
@@ -57,11 +57,11 @@ public class StartParser : MonoBehaviour
 
 	private void OnCustomCodeInitialized()
 	{
-		customoCodeIsInitialized = true;
+		customCodeIsInitialized = true;
 		Time.timeScale = 1;
 		// WaitForSeconds runs on scaled time, so the scale is reset to 1 for the one-second delay
 		// to pass before the menu loads.
-		StartCoroutine(NExtSceneMenu());
+		StartCoroutine(NextSceneMenu());
 	}
 	
 	private void OnParsingFinished()
@@ -87,7 +87,7 @@ public class StartParser : MonoBehaviour
 	{
 		bool status = false;
 		
-		if(customoCodeIsInitialized && parsingIsFinished)
+		if(customCodeIsInitialized && parsingIsFinished)
 		{
 			if(status==true)
 			{

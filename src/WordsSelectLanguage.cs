@@ -14,7 +14,7 @@ public class WordsSelectLanguage : MonoBehaviour {
 		single = this;
 		
 		deviceLanguage = Application.systemLanguage;
-		deviceLocalization = ConvertToLocalizationFronLanguage(deviceLanguage);
+		deviceLocalization = ConvertToLocalizationFromLanguage(deviceLanguage);
 	}
 	
 	public static void SetWords(string[] supportedLanguage)
@@ -57,7 +57,7 @@ public class WordsSelectLanguage : MonoBehaviour {
 		return false;
 	}
 	
-	private string ConvertToLocalizationFronLanguage(SystemLanguage sLanguage)
+	private string ConvertToLocalizationFromLanguage(SystemLanguage sLanguage)
 	{
 		// Unmapped languages give "undefined". HI, MK and FO have cases in Words but no mapping
 		// here.

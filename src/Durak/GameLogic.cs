@@ -33,7 +33,7 @@ namespace Durak
         static List<TheCard> Buffer_comp_biem;
         public static int gameover;
         public static int whomove = 0;
-        public static bool flag_withoutScoringAPoin = false;
+        public static bool flag_withoutScoringAPoint = false;
 
         /// <summary>
         /// Must run before any other method here; they all read these statics without null checks.
@@ -202,7 +202,7 @@ namespace Durak
                 {
                     touchOn = true;
                     Person.single.Say_yourMove();
-                    flag_withoutScoringAPoin = false;
+                    flag_withoutScoringAPoint = false;
                 Save.nSave();
                 }
                 else if (walk == -1)
@@ -399,7 +399,7 @@ namespace Durak
                 touchOn = false;
                 // Set when the computer gave up defending, so ending the add phase makes the
                 // computer take.
-                if(flag_withoutScoringAPoin)
+                if(flag_withoutScoringAPoint)
                 {
                     Beret(GameLogic.compHand);
                 }
@@ -425,7 +425,7 @@ namespace Durak
         /// </summary>
         public static void MoguLiPodkinut_withoutScoringAPoint()
         {
-            flag_withoutScoringAPoin = true;
+            flag_withoutScoringAPoint = true;
             MoguLiPodkinut();
         }
 
@@ -575,7 +575,7 @@ namespace Durak
                 {
                     // Failing to beat sets the take flag so the player can still add before the
                     // computer takes.
-                    flag_withoutScoringAPoin = true;
+                    flag_withoutScoringAPoint = true;
                     MoguLiPodkinut();
                 }
             }

@@ -31,7 +31,7 @@ static class Player
         Console.SetOut(output);
         UnityEngine.Random.InitState(22);
         // The game's statics start a new process cleared.
-        GameLogic.flag_withoutScoringAPoin = false;
+        GameLogic.flag_withoutScoringAPoint = false;
         GameLogic.touchOn = false;
         Engine.Restart(0);
     }
